@@ -9,6 +9,7 @@ using Android.OS;
 using Android.Runtime;
 using Android.Views;
 using Android.Widget;
+[assembly: Dependency(typeof(NewProject.Droid.FindMessageAndroid))]
 
 namespace NewProject.Droid
 {

@@ -4,6 +4,7 @@ using Android.OS;
 using Android.Views;
 using Xamarin.Forms;
 using Firebase.Database;
+[assembly: Dependency(typeof(NewProject.Droid.OpenPdfAndroid))]
 
 namespace NewProject.Droid
 {

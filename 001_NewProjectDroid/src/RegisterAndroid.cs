@@ -9,6 +9,7 @@ using Android.Widget;
 using Firebase.Auth;
 using Firebase.Database;
 using Xamarin.Forms;
+[assembly: Dependency(typeof(NewProject.Droid.RegisterAndroid))]
 
 namespace NewProject.Droid
 {

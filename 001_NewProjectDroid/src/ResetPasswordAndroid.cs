@@ -3,6 +3,8 @@ using Android.App;
 using Android.Widget;
 using Xamarin.Forms;
 using Firebase.Auth;
+[assembly: Dependency(typeof(NewProject.Droid.ResetPasswordAndroid))]
+[assembly: Dependency(typeof(NewProject.Droid.ChangeEmailAndroid))]
 
 namespace NewProject.Droid
 {

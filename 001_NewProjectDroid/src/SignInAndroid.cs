@@ -8,6 +8,7 @@ using Android.Views;
 using Android.Widget;
 using Firebase.Auth;
 using Xamarin.Forms;
+[assembly: Dependency(typeof(NewProject.Droid.SignInAndroid))]
 
 namespace NewProject.Droid
 {

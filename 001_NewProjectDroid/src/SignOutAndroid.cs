@@ -1,5 +1,6 @@
 using Firebase.Auth;
 using Xamarin.Forms;
+[assembly: Dependency(typeof(NewProject.Droid.SignOutAndroid))]
 
 namespace NewProject.Droid
 {
