@@ -44,9 +44,6 @@ namespace NewProject.Tests
             Run("tap Don't have an account? Register", "type Name (e.g. John Smith)=" + name, "type Email=" + email,
                 "type Password=" + password, "type Retype Password=" + password, "tap Sign Up");
 
-        /// <summary>The page shown in the menu's detail.</summary>
-        protected static Page Detail => ((NavigationPage)((MasterDetailPage)Application.Current.MainPage).Detail).CurrentPage;
-
         protected static T Find<T>(Func<T, bool> match) where T : Element =>
             Application.Current.MainPage.Descendants().OfType<T>().First(match);
 
