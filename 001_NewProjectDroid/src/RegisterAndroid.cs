@@ -54,7 +54,7 @@ namespace NewProject.Droid
         {
             try
             {
-                FirebaseAuth.Instance.SignInWithEmailAndPassword(Email, Password).AddOnCompleteListener(this, this);
+                FirebaseAuth.Instance.SignInWithEmailAndPassword(Email, Password).AddOnCompleteListener(this);
             }
             catch (Exception ex)
             {
@@ -63,13 +63,11 @@ namespace NewProject.Droid
 
         }//Sign in after User Creation
 
-        void SignUp()
+        async void SignUp()
         {
             try
             {
-                // The create call is not awaited, so the sign-in below may start before the
-                // account exists. Its failure then appears as "Authentication failed."
-                FirebaseAuth.Instance.CreateUserWithEmailAndPassword(Email, Password);
+                await FirebaseAuth.Instance.CreateUserWithEmailAndPasswordAsync(Email, Password);
                 Toast.MakeText(Android.App.Application.Context, "User Registered", ToastLength.Short).Show();
                 SignInReg();
             }

@@ -50,12 +50,17 @@ namespace NewProject.Droid
 
             reset();
 
-            void reset()
+            async void reset()
             {
-                FirebaseAuth.Instance.SendPasswordResetEmail(emailSet);
-                // The toast is shown straight after the request is issued, without waiting for its
-                // result.
-                Toast.MakeText(Android.App.Application.Context, "Reset Email Sent", ToastLength.Short).Show();
+                try
+                {
+                    await FirebaseAuth.Instance.SendPasswordResetEmailAsync(emailSet);
+                    Toast.MakeText(Android.App.Application.Context, "Reset Email Sent", ToastLength.Short).Show();
+                }
+                catch (Exception ex)
+                {
+                    Toast.MakeText(Android.App.Application.Context, ex.Message, ToastLength.Short).Show();
+                }
             }
         }
     }

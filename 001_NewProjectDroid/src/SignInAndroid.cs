@@ -13,7 +13,7 @@ using Xamarin.Forms;
 namespace NewProject.Droid
 {
     /// <summary>
-    /// Extends Activity only so it can act as the completion listener's activity argument.
+    /// Extends Activity, a Java object, so it can be passed as the completion listener.
     /// </summary>
     public class SignInAndroid : Activity, ISignIn, IOnCompleteListener
     {
@@ -40,7 +40,7 @@ namespace NewProject.Droid
             try
             {                 
                 //The reason for the try catch block is if the activity is destroyed and the sign in method is called in android it crashes
-                FirebaseAuth.Instance.SignInWithEmailAndPassword(userEmail, userPassword).AddOnCompleteListener(this, this);
+                FirebaseAuth.Instance.SignInWithEmailAndPassword(userEmail, userPassword).AddOnCompleteListener(this);
             }
             catch (Exception ex)
             {

@@ -115,7 +115,7 @@ namespace Android.Gms.Tasks
 
 		public bool IsSuccessful { get; }
 
-		public Task AddOnCompleteListener(Android.App.Activity activity, IOnCompleteListener listener)
+		public Task AddOnCompleteListener(IOnCompleteListener listener)
 		{
 			listener.OnComplete(this);
 			return this;

@@ -15,13 +15,13 @@ namespace Firebase.Auth
 
 		public FirebaseUser CurrentUser { get; private set; }
 
-		public Task CreateUserWithEmailAndPassword(string email, string password)
+		public System.Threading.Tasks.Task CreateUserWithEmailAndPasswordAsync(string email, string password)
 		{
 			Require(email, password);
 			if (Accounts.ContainsKey(email))
-				return new Task(false);
+				return System.Threading.Tasks.Task.FromException(new InvalidOperationException("Another account already uses " + email + "."));
 			CurrentUser = Accounts[email] = new FirebaseUser(Guid.NewGuid().ToString("N"), email, password);
-			return new Task(true);
+			return System.Threading.Tasks.Task.CompletedTask;
 		}
 
 		public Task SignInWithEmailAndPassword(string email, string password)
@@ -35,13 +35,13 @@ namespace Firebase.Auth
 
 		public void SignOut() => CurrentUser = null;
 
-		public Task SendPasswordResetEmail(string email)
+		public System.Threading.Tasks.Task SendPasswordResetEmailAsync(string email)
 		{
 			Require(email, "-");
 			if (!Accounts.ContainsKey(email))
-				return new Task(false);
+				return System.Threading.Tasks.Task.FromException(new InvalidOperationException("There is no account for " + email + "."));
 			Console.WriteLine("(password reset mail sent) To: " + email);
-			return new Task(true);
+			return System.Threading.Tasks.Task.CompletedTask;
 		}
 
 		static void Require(string email, string password)

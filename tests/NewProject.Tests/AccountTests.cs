@@ -64,7 +64,7 @@ namespace NewProject.Tests
         }
 
         [Fact]
-        public void RegisteringIsRefusedForMissingFieldsMismatchAndNoConnectionAndSignInGoesBack()
+        public void RegisteringIsRefusedForMissingFieldsMismatchNoConnectionAndAnAddressInUseAndSignInGoesBack()
         {
             Run("tap Don't have an account? Register", "type Name (e.g. John Smith)=Ola", "type Email=refuse@example.org", "type Password=secret12");
             Assert.Contains("!! Input Error", Run("tap Sign Up"));
@@ -73,6 +73,14 @@ namespace NewProject.Tests
             Assert.Null(FirebaseAuth.Instance.CurrentUser);
 
             Assert.StartsWith("== MainPage", Run("ok", "tap Already Registered? Sign In"));
+
+            Run("online");
+            Register("inuse@example.org");
+            Run("tap LOGOUT", "yes");
+            var taken = Register("inuse@example.org", "Eve Hart");
+            Assert.Contains("(toast) Sign Up failed - Another account already uses inuse@example.org.", taken);
+            Assert.DoesNotContain("User Registered", taken);
+            Assert.Null(FirebaseAuth.Instance.CurrentUser);
         }
 
         [Fact]

@@ -12,8 +12,8 @@ using Xunit;
 namespace NewProject.Tests
 {
     /// <summary>
-    /// Each test starts the app from MainActivity on the screen stand-in, signed out and online, and works it
-    /// through the screen's commands. Accounts stay for the process, so each test uses its own address.
+    /// Each test starts the app from MainActivity on the screen stand-in, signed out, online and with no
+    /// accounts, and works it through the screen's commands.
     /// </summary>
     public abstract class AppTest : IDisposable
     {
@@ -24,6 +24,7 @@ namespace NewProject.Tests
         protected AppTest()
         {
             FirebaseAuth.Instance.SignOut();
+            FirebaseAuth.Instance.Accounts.Clear();
             CrossConnectivity.Current.IsConnected = true;
             GlobalItems.UserName = GlobalItems.PhoneNumber = GlobalItems.PracName = GlobalItems.Message = null;
             FormsAppCompatActivity.Alerts.Clear();
