@@ -46,6 +46,13 @@ namespace NewProject.Droid
                 return;
             }
 
+            // A patient record without an email has no practitioner reference, so no assessment data.
+            if (snapshot.GetValue(true) == null)
+            {
+                new DataValueEventListener2().FindImages();
+                return;
+            }
+
             string PracKey = snapshot.GetValue(true).ToString().Replace('.', 'Z');
             rootNode.Child("references").Child(PracKey).AddListenerForSingleValueEvent(new DataValueEventListener2());
         }

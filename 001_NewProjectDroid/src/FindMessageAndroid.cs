@@ -42,7 +42,8 @@ namespace NewProject.Droid
 
         public void OnDataChange(DataSnapshot snapshot)
         {
-            if (snapshot == null)
+            // A patient record without an email has no practitioner reference, so no message.
+            if (snapshot == null || snapshot.GetValue(true) == null)
             {
                 return;
             }

@@ -44,7 +44,7 @@ namespace NewProject.Droid
             }
 
             // Sets GlobalItems.UserName asynchronously, after DataSearch has already returned.
-            GlobalItems.UserName = snapshot.GetValue(true).ToString();
+            GlobalItems.UserName = snapshot.GetValue(true)?.ToString();
 
         }
     }

@@ -1,3 +1,4 @@
+using Firebase.Auth;
 using Xunit;
 
 namespace NewProject.Tests
@@ -39,6 +40,17 @@ namespace NewProject.Tests
             Register("sam@example.org", "Sam Roe");
 
             Assert.Contains("-- gallery page 1 of 1 --\nNo Assessment Data Available", Run("tap Assessment Data"));
+        }
+
+        [Fact]
+        public void AnAccountWithoutAPatientRecordSignsInAndHasNoAssessmentData()
+        {
+            FirebaseAuth.Instance.CreateUserWithEmailAndPasswordAsync("norecord@example.org", "secret12");
+            FirebaseAuth.Instance.SignOut();
+
+            Assert.StartsWith("== HomePage", Run("type Email=norecord@example.org", "type Password=secret12", "tap Login"));
+            Assert.Contains("-- gallery page 1 of 1 --\nNo Assessment Data Available", Run("tap Assessment Data"));
+            Assert.StartsWith("== OrderOrthoticsPage", Run("tap Order Orthotics"));
         }
 
         [Fact]
