@@ -97,9 +97,9 @@ namespace NewProject
                     grid.Children.Add(icon, 1, 0);
                     grid.Children.Add(title, 2, 0);
 
-                    // Runs when the template builds a cell, before the binding context is set, so
-                    // title.Text is still unset here.
-                    grid.AutomationId = title.Text + "Menu";
+                    // Bound like the title, since the template builds a cell before its binding
+                    // context is set.
+                    grid.SetBinding(Element.AutomationIdProperty, "Title", stringFormat: "{0}Menu");
 
                     // Return an assembled **ViewCell**.
                     return new ViewCell { View = grid };

@@ -67,9 +67,9 @@ namespace NewProject
 
 		void HandleAppearing(object sender, System.EventArgs e)
 		{
-			// This adds another shadow to the same Detail on every appearance of the menu, so
-			// effects pile up until Detail is replaced.
-			Detail.Effects.Add (new ShadowEffect { Radius = 50, DistanceX = -5, DistanceY = 0, Color = shadowColor });
+			// A Detail gets its shadow once, on the first appearance of the menu that shows it.
+			if (Detail.Effects.Count == 0)
+				Detail.Effects.Add (new ShadowEffect { Radius = 50, DistanceX = -5, DistanceY = 0, Color = shadowColor });
 		}
 	}
 

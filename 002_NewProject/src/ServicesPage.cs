@@ -422,9 +422,10 @@ namespace NewProject
                         // above.
                         stack.BackgroundColor = primaryColor;
                         //scroll to put the stack at the top of the screen
-                        double current = stack.Y;
+                        double current = stack.Y + headerStack.Y;
                         // stack.Y is read at tap time, so it reflects the current layout,
-                        // including any sections opened above this one. Passing true animates the
+                        // including any sections opened above this one; it is measured within
+                        // headerStack, whose Y adds the header above it. Passing true animates the
                         // scroll. The handler is async so the scroll can be awaited without
                         // blocking the UI thread.
                         await pageScroll.ScrollToAsync(0, current, true);

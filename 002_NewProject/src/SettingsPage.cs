@@ -100,14 +100,14 @@ namespace NewProject
                     Application.Current.Resources["textColor"] = Application.Current.Resources["darkText"];
                     Application.Current.Properties["theme"] = "dark";
                     // Replacing MainPage with a fresh MenuDetail and a new SettingsPage makes the
-                    // new colours show. The primaryColor and backgroundColor used for the bar are
-                    // this instance's copies, read before the swap.
+                    // new colours show. The bar text takes the new background colour; primaryColor
+                    // does not change with the theme.
                     Application.Current.MainPage = new MenuDetail
                     {
                         Detail = new NavigationPage(new SettingsPage())
                         {
                             BarBackgroundColor = primaryColor,
-                            BarTextColor = backgroundColor
+                            BarTextColor = (Color)Application.Current.Resources["backgroundColor"]
                         }
                     };
                 }
@@ -123,7 +123,7 @@ namespace NewProject
                         Detail = new NavigationPage(new SettingsPage())
                         {
                             BarBackgroundColor = primaryColor,
-                            BarTextColor = backgroundColor
+                            BarTextColor = (Color)Application.Current.Resources["backgroundColor"]
                         }
                     };
                 }

@@ -1,6 +1,7 @@
 // Stand-in for the Xamarin.Forms Android platform (the renderer): it draws nothing, but does what the platform
 // does for the app's code to run: device services, shown pages (IsPlatformEnabled and Appearing), alerts held
-// open until the screen answers them, finished scrolls, and Application.Properties kept for the process.
+// open until the screen answers them, scrolls moved to the asked position, and Application.Properties kept for
+// the process.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -150,7 +151,11 @@ namespace Xamarin.Forms.Platform.Android
 			page.IsPlatformEnabled = true;
 			if (page is ContentPage)
 				foreach (var scroll in page.Descendants().OfType<ScrollView>())
-					scroll.ScrollToRequested += (s, e) => scroll.SendScrollFinished();
+					scroll.ScrollToRequested += (s, e) =>
+					{
+						scroll.SetScrolledPosition(e.ScrollX, e.ScrollY);
+						scroll.SendScrollFinished();
+					};
 		}
 	}
 }

@@ -1,3 +1,4 @@
+using System.Linq;
 using Xamarin.Forms;
 using Xunit;
 
@@ -56,14 +57,21 @@ namespace NewProject.Tests
         }
 
         [Fact]
-        public void AServiceHeadingShowsAndHidesItsTextAndColoursItsBar()
+        public void AServiceHeadingShowsAndHidesItsTextColoursItsBarAndScrollsItToTheTop()
         {
             Register("services@example.org");
             Run("tap Our Services");
             var bar = (StackLayout)Find<Label>(label => label.Text == "Physiotherapy").Parent;
+            // As the platform does, the page is laid out on the 360 x 640 screen.
+            var scroll = Find<ScrollView>(view => true);
+            var services = (Page)scroll.Parent;
+            foreach (var view in services.Descendants().OfType<VisualElement>())
+                view.IsPlatformEnabled = true;
+            services.Layout(new Rectangle(0, 0, 360, 640));
 
             Assert.Contains("Physiotherapy is the art and science", Run("tap Physiotherapy"));
             Assert.Equal(Application.Current.Resources["primaryColor"], bar.BackgroundColor);
+            Assert.Equal(scroll.GetScrollPositionForElement(bar, ScrollToPosition.Start).Y, scroll.ScrollY);
             var both = Run("tap Sports Injuries");
             Assert.Contains("Physiotherapy is the art and science", both);
             Assert.Contains("We can help you now with your sports injury!", both);
