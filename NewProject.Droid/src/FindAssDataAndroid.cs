@@ -26,12 +26,12 @@ namespace NewProject.Droid
             // Requires a signed-in user. CurrentUser is dereferenced without a null check.
             string userID = FirebaseAuth.Instance.CurrentUser.Uid;
             {
-                rootNode.Child("users").Child("patients").Child(userID).Child("email").AddListenerForSingleValueEvent(new DataValueEventListener());
+                rootNode.Child("users").Child("patients").Child(userID).Child("email").AddListenerForSingleValueEvent(new AssessmentEmailListener());
             }
         }
     }
 
-    public class DataValueEventListener : Java.Lang.Object, IValueEventListener
+    public class AssessmentEmailListener : Java.Lang.Object, IValueEventListener
     {
         DatabaseReference rootNode = FirebaseDatabase.Instance.Reference;
         public void OnCancelled(DatabaseError error)
@@ -49,16 +49,16 @@ namespace NewProject.Droid
             // A patient record without an email has no practitioner reference, so no assessment data.
             if (snapshot.GetValue(true) == null)
             {
-                new DataValueEventListener2().FindImages();
+                new AssessmentImagesListener().FindImages();
                 return;
             }
 
             string PracKey = snapshot.GetValue(true).ToString().Replace('.', 'Z');
-            rootNode.Child("references").Child(PracKey).AddListenerForSingleValueEvent(new DataValueEventListener2());
+            rootNode.Child("references").Child(PracKey).AddListenerForSingleValueEvent(new AssessmentImagesListener());
         }
     }
 
-    public class DataValueEventListener2 : Java.Lang.Object, IValueEventListener
+    public class AssessmentImagesListener : Java.Lang.Object, IValueEventListener
     {
         public string URL;
         public string URL1;

@@ -25,13 +25,13 @@ namespace NewProject.Droid
                 string userID = FirebaseAuth.Instance.CurrentUser.Uid;
                 // Same two-step lookup as the assessment data: the patient's email, with dots
                 // turned into 'Z', is the key into "references".
-                rootNode.Child("users").Child("patients").Child(userID).Child("email").AddListenerForSingleValueEvent(new DataValueEventListener4());
+                rootNode.Child("users").Child("patients").Child(userID).Child("email").AddListenerForSingleValueEvent(new MessageEmailListener());
             }
 
         }
     }
 
-    public class DataValueEventListener4 : Java.Lang.Object, IValueEventListener
+    public class MessageEmailListener : Java.Lang.Object, IValueEventListener
     {
         DatabaseReference rootNode = FirebaseDatabase.Instance.Reference;
 
@@ -49,12 +49,12 @@ namespace NewProject.Droid
             }
 
             string PracKey = snapshot.GetValue(true).ToString().Replace('.', 'Z');
-            rootNode.Child("references").Child(PracKey).AddListenerForSingleValueEvent(new DataValueEventListener5());
+            rootNode.Child("references").Child(PracKey).AddListenerForSingleValueEvent(new PractitionerMessageListener());
 
         }
     }
 
-    public class DataValueEventListener5 : Java.Lang.Object, IValueEventListener
+    public class PractitionerMessageListener : Java.Lang.Object, IValueEventListener
     {
         DatabaseReference rootNode = FirebaseDatabase.Instance.Reference;
 

@@ -22,12 +22,12 @@ namespace NewProject.Droid
             // Requires a signed-in user. CurrentUser is dereferenced without a null check.
             string userID = FirebaseAuth.Instance.CurrentUser.Uid;
             {
-                rootNode.Child("users").Child("patients").Child(userID).Child("username").AddListenerForSingleValueEvent(new DataValueEventListener3());
+                rootNode.Child("users").Child("patients").Child(userID).Child("username").AddListenerForSingleValueEvent(new UserNameListener());
             }
         }
     }
 
-    public class DataValueEventListener3 : Java.Lang.Object, IValueEventListener
+    public class UserNameListener : Java.Lang.Object, IValueEventListener
     {
         DatabaseReference rootNode = FirebaseDatabase.Instance.Reference;
 
