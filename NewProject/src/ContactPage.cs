@@ -29,7 +29,7 @@ namespace NewProject
 		public ContactPage()
 		{
 			//ICrossScreen sizes
-			double phoneSize = Plugin.XamJam.Screen.CrossScreen.Current.Size.Width;
+			double screenWidth = Plugin.XamJam.Screen.CrossScreen.Current.Size.Width;
 
 			this.BackgroundColor = backgroundColor;
 
@@ -40,7 +40,7 @@ namespace NewProject
 				Opacity = 0.6,
 				HorizontalOptions = LayoutOptions.Center,
 				VerticalOptions = LayoutOptions.Start,
-				WidthRequest = phoneSize
+				WidthRequest = screenWidth
 			};
 			// This shadow falls 2 units below the image, with no horizontal offset.
 			HeadImg.Effects.Add(new ShadowEffect { Radius = 1, DistanceX = 0, DistanceY = 2, Color = underImageColor });
@@ -180,7 +180,7 @@ namespace NewProject
 
 
 			//the main holder for all the page components
-			Grid	doglist = new Grid
+			Grid	mainGrid = new Grid
 			{				
 				VerticalOptions = LayoutOptions.FillAndExpand,
 				HorizontalOptions = LayoutOptions.FillAndExpand,
@@ -205,31 +205,31 @@ namespace NewProject
 			// The black box, the image and the title all fill row 0 across both columns, and later
 			// children draw on top. The box shows through the 0.6-opacity image, and the title
 			// sits over both.
-			doglist.Children.Add(new BoxView() { Color = Color.Black }, 0, 2, 0, 1);
+			mainGrid.Children.Add(new BoxView() { Color = Color.Black }, 0, 2, 0, 1);
 			//HeadImg
-			doglist.Children.Add(HeadImg, 0, 2, 0, 1);
+			mainGrid.Children.Add(HeadImg, 0, 2, 0, 1);
 			//conhead
-			doglist.Children.Add(conHead, 0, 2, 0, 1);
+			mainGrid.Children.Add(conHead, 0, 2, 0, 1);
 			//addresses 
-			doglist.Children.Add(addressesHead, 0, 2, 2, 3);
+			mainGrid.Children.Add(addressesHead, 0, 2, 2, 3);
 			// Row 1 holds no child, so as an Auto row it takes no height.
-			doglist.Children.Add(tapToMapNote, 0, 2, 3, 4);
+			mainGrid.Children.Add(tapToMapNote, 0, 2, 3, 4);
 			// The two-argument overload places a child in one cell (column, row); the
 			// four-argument overload gives left, right, top and bottom bounds, where right and
 			// bottom are exclusive.
-			doglist.Children.Add(cellaAddLbl, 0, 4);
-			doglist.Children.Add(newAddLbl, 1, 4);
+			mainGrid.Children.Add(cellaAddLbl, 0, 4);
+			mainGrid.Children.Add(newAddLbl, 1, 4);
 			//buttons
-			doglist.Children.Add(callButton, 0, 5);
-			doglist.Children.Add(emailButton, 1, 5);
+			mainGrid.Children.Add(callButton, 0, 5);
+			mainGrid.Children.Add(emailButton, 1, 5);
 			// Spanning columns 0 to 2 stretches this button across both star columns.
-			doglist.Children.Add(techButton, 0, 2, 6, 7);
+			mainGrid.Children.Add(techButton, 0, 2, 6, 7);
 			
 			
 			//adding all these components to o the screen
 			Content = new ScrollView
 			{
-				Content = doglist
+				Content = mainGrid
 			};
 		}
 
@@ -238,16 +238,16 @@ namespace NewProject
 		/// </summary>
 		async void CellAddtap()
 		{
-			bool dogs = await DisplayAlert("Open Address in Maps?", "", "Yes", "No");
-			if (dogs)
+			bool answer = await DisplayAlert("Open Address in Maps?", "", "Yes", "No");
+			if (answer)
 			{
 				Device.OpenUri(new Uri("https://maps.example/northtown-clinic"));
 			}
 		}
 		async void NewAddtap()
 		{
-			bool dogs = await DisplayAlert("Open Address in Maps?", "", "Yes", "No");
-			if (dogs)
+			bool answer = await DisplayAlert("Open Address in Maps?", "", "Yes", "No");
+			if (answer)
 			{
 				Device.OpenUri(new Uri("https://maps.example/southtown-clinic"));
 			}

@@ -36,7 +36,7 @@ namespace NewProject
 
             // Screen width is read once at construction; the Login button takes half of it and the
             // Register button all of it, so a later change in width does not resize them.
-            double sreenBounds = CrossScreen.Current.Size.Width;
+            double screenWidth = CrossScreen.Current.Size.Width;
 
             // The page carries a title but hides the navigation bar when shown inside a
             // NavigationPage.
@@ -130,7 +130,7 @@ namespace NewProject
                 CornerRadius = 10,
                 BorderWidth = 2,
                 HorizontalOptions = LayoutOptions.Center,
-                WidthRequest = sreenBounds / 2,
+                WidthRequest = screenWidth / 2,
                 Margin = new Thickness(20, 30, 20, 20),
                 AutomationId = "loginLogin",
             };
@@ -145,7 +145,7 @@ namespace NewProject
                 TextColor = BackgroundColor,
                 CornerRadius = 10,
                 HorizontalOptions = LayoutOptions.Center,
-                WidthRequest = sreenBounds,
+                WidthRequest = screenWidth,
                 Margin = new Thickness(20, 20, 20, 20),
                 AutomationId = "RegisterButton",
             };

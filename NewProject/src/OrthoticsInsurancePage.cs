@@ -115,29 +115,29 @@ namespace NewProject
 
 
             // Four auto-height rows: header, caption, then one row per plan button.
-            Grid grid1 = new Grid { VerticalOptions = LayoutOptions.FillAndExpand, HorizontalOptions = LayoutOptions.FillAndExpand};
-            grid1.RowDefinitions.Add(new RowDefinition { Height = GridLength.Auto });
-            grid1.RowDefinitions.Add(new RowDefinition { Height = GridLength.Auto });
-            grid1.RowDefinitions.Add(new RowDefinition { Height = GridLength.Auto });
-            grid1.RowDefinitions.Add(new RowDefinition { Height = GridLength.Auto });
-            grid1.ColumnDefinitions.Add(new ColumnDefinition { Width = GridLength.Star });
+            Grid grid = new Grid { VerticalOptions = LayoutOptions.FillAndExpand, HorizontalOptions = LayoutOptions.FillAndExpand};
+            grid.RowDefinitions.Add(new RowDefinition { Height = GridLength.Auto });
+            grid.RowDefinitions.Add(new RowDefinition { Height = GridLength.Auto });
+            grid.RowDefinitions.Add(new RowDefinition { Height = GridLength.Auto });
+            grid.RowDefinitions.Add(new RowDefinition { Height = GridLength.Auto });
+            grid.ColumnDefinitions.Add(new ColumnDefinition { Width = GridLength.Star });
          
 
             // The black box, the picture and the title share cell 0,0 and are drawn in the order
             // added, so the title sits on the picture and the box shows behind it.
-            grid1.Children.Add(new BoxView { Color = Color.Black }, 0, 0);
-            grid1.Children.Add(image, 0, 0);
-            grid1.Children.Add(barLabel, 0, 0);
-            grid1.Children.Add(imageLabel, 0, 1);
-            grid1.Children.Add(OSPButton, 0, 2);
-            grid1.Children.Add(ORPButton, 0, 3);
+            grid.Children.Add(new BoxView { Color = Color.Black }, 0, 0);
+            grid.Children.Add(image, 0, 0);
+            grid.Children.Add(barLabel, 0, 0);
+            grid.Children.Add(imageLabel, 0, 1);
+            grid.Children.Add(OSPButton, 0, 2);
+            grid.Children.Add(ORPButton, 0, 3);
 
             // Wrapped in a ScrollView so the buttons stay reachable when the header picture is
             // taller than the screen.
             Content = new ScrollView
             {
 
-                Content = grid1
+                Content = grid
             };
 
         }

@@ -58,7 +58,7 @@ namespace NewProject
 
             };
 
-            var label1 = new Label
+            var loadingLabel = new Label
             {
                 Text = $"Don't Leave This Page While Loading.",
                 HorizontalTextAlignment = TextAlignment.Center,
@@ -70,16 +70,16 @@ namespace NewProject
 
             };
 
-            var stack1 = new StackLayout
+            var loadingStack = new StackLayout
             {
-                Children = {activityIndicator, label1},
+                Children = {activityIndicator, loadingLabel},
                 VerticalOptions = LayoutOptions.Center,
                 HorizontalOptions = LayoutOptions.Center
             };
 
           
 
-            Content = stack1;
+            Content = loadingStack;
 
         }
     }

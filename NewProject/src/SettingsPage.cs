@@ -73,7 +73,7 @@ namespace NewProject
             };
 
             //"Change Theme" button that will switch to light/dark themes
-            Button lightTheme = new Button
+            Button themeButton = new Button
             {
                 Text = "Change Theme",
                 FontFamily = normalText,
@@ -87,7 +87,7 @@ namespace NewProject
             };
 
             //set the action for the button depending on what theme we are in
-            lightTheme.Clicked += (s, e) =>
+            themeButton.Clicked += (s, e) =>
             {
                 // This throws KeyNotFoundException if "theme" was never stored in Properties, so
                 // the key has to be set before this button is used.
@@ -133,11 +133,11 @@ namespace NewProject
             //set the properties accordingly
             if ( "dark".Equals(Application.Current.Properties["theme"]) )
             {
-                lightTheme.Text = "Change Theme to Light";
+                themeButton.Text = "Change Theme to Light";
             }
             else
             {
-                lightTheme.Text = "Change Theme to Dark";
+                themeButton.Text = "Change Theme to Dark";
             }
 
             //"Change Password" button to reset password
@@ -264,7 +264,7 @@ namespace NewProject
             // drawn on top.
             mainGrid.Children.Add(image, 0, 0);
             mainGrid.Children.Add(pageTitle, 0, 0);
-            mainGrid.Children.Add(lightTheme, 0, 1);
+            mainGrid.Children.Add(themeButton, 0, 1);
             mainGrid.Children.Add(resetPassword, 0, 2);
             mainGrid.Children.Add(emailChange, 0, 3);
             mainGrid.Children.Add(emailLayout, 0, 4);

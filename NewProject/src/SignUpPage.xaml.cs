@@ -185,7 +185,7 @@ namespace NewProject
                 Application.Current.MainPage = new MainPage();
             };
 
-            StackLayout require = new StackLayout
+            StackLayout nameStack = new StackLayout
             {
                 Spacing = 5,
                 Orientation = StackOrientation.Horizontal,
@@ -196,7 +196,7 @@ namespace NewProject
                     name,
                 },
             };
-            StackLayout need = new StackLayout
+            StackLayout emailStack = new StackLayout
             {
                 Spacing = 5,
                 Orientation = StackOrientation.Horizontal,
@@ -207,7 +207,7 @@ namespace NewProject
                     email,
                 },
             };
-            StackLayout stackLayout = new StackLayout
+            StackLayout passwordStack = new StackLayout
             {
                 Spacing = 5,
                 Orientation = StackOrientation.Horizontal,
@@ -236,11 +236,11 @@ namespace NewProject
                 Children =
                 {
                     logo,
-                    require,
+                    nameStack,
                     new BoxView { HeightRequest = 1, Margin = new Thickness(20, 5, 20, 5), Color = secondaryColor},
-                    need,
+                    emailStack,
                     new BoxView { HeightRequest = 1, Margin = new Thickness(20, 5, 20, 5), Color = secondaryColor},
-                    stackLayout,
+                    passwordStack,
                     secondPassword,
                     new BoxView { HeightRequest = 1, Margin = new Thickness(20, 5, 20, 5), Color = secondaryColor},
                     signUpButton,
