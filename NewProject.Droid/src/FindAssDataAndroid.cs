@@ -122,46 +122,40 @@ namespace NewProject.Droid
         /// </summary>
         public void FindImages()
         {
-            Xamarin.Forms.CarouselPage image = new Xamarin.Forms.CarouselPage();
+            Xamarin.Forms.CarouselPage gallery = new Xamarin.Forms.CarouselPage();
 
 
             if (URL != null)
             {
-                var temp = new Xamarin.Forms.ContentPage { Content = new Xamarin.Forms.Image { Source = URL } };
-                image.Children.Add(temp);
+                gallery.Children.Add(new Xamarin.Forms.ContentPage { Content = new Xamarin.Forms.Image { Source = URL } });
             }
 
             if (URL1 != null)
             {
-                var temp = new Xamarin.Forms.ContentPage { Content = new Xamarin.Forms.Image { Source = URL1 } };
-                image.Children.Add(temp);
+                gallery.Children.Add(new Xamarin.Forms.ContentPage { Content = new Xamarin.Forms.Image { Source = URL1 } });
             }
 
             if (URL2 != null)
             {
-                var temp = new Xamarin.Forms.ContentPage { Content = new Xamarin.Forms.Image { Source = URL2 } };
-                image.Children.Add(temp);
+                gallery.Children.Add(new Xamarin.Forms.ContentPage { Content = new Xamarin.Forms.Image { Source = URL2 } });
             }
 
             if (URL3 != null)
             {
-                var temp = new Xamarin.Forms.ContentPage { Content = new Xamarin.Forms.Image { Source = URL3 } };
-                image.Children.Add(temp);
+                gallery.Children.Add(new Xamarin.Forms.ContentPage { Content = new Xamarin.Forms.Image { Source = URL3 } });
             }
 
             // Adds a placeholder page only when none of the four URLs was found, so the carousel
             // is never empty.
             if (URL == null && URL1 == null && URL2 == null && URL3 == null)
             {
-                var tem = new Xamarin.Forms.ContentPage();
-                tem.Content = new Xamarin.Forms.Label { Text = "No Assessment Data Available", FontSize = 40, HorizontalOptions = Xamarin.Forms.LayoutOptions.Center, VerticalOptions = Xamarin.Forms.LayoutOptions.Center, HorizontalTextAlignment = Xamarin.Forms.TextAlignment.Center, Margin = new Xamarin.Forms.Thickness(20,0,20,0), BackgroundColor = backgroundColor, TextColor = textColor, FontFamily = normalText};
-                image.Children.Add(tem);
+                gallery.Children.Add(new Xamarin.Forms.ContentPage { Content = new Xamarin.Forms.Label { Text = "No Assessment Data Available", FontSize = 40, HorizontalOptions = Xamarin.Forms.LayoutOptions.Center, VerticalOptions = Xamarin.Forms.LayoutOptions.Center, HorizontalTextAlignment = Xamarin.Forms.TextAlignment.Center, Margin = new Xamarin.Forms.Thickness(20,0,20,0), BackgroundColor = backgroundColor, TextColor = textColor, FontFamily = normalText} });
             }
 
             // Replaces the whole main page with a fresh menu whose detail is the gallery.
             Xamarin.Forms.Application.Current.MainPage = new MenuDetail
             {
-                Detail = new Xamarin.Forms.NavigationPage(image),
+                Detail = new Xamarin.Forms.NavigationPage(gallery),
                 BackgroundColor = Xamarin.Forms.Color.Black
             };
         }

@@ -20,7 +20,7 @@ namespace NewProject.Droid
             //Uses google PDF viewer to open Pdf in the APP
             WebView web = new WebView
             {
-                Source = string.Format("http://docs.google.com/viewer?url=" + System.Net.WebUtility.UrlEncode(PDFSource)),
+                Source = "http://docs.google.com/viewer?url=" + System.Net.WebUtility.UrlEncode(PDFSource),
             };
 
             Xamarin.Forms.Application.Current.MainPage = new MenuDetail

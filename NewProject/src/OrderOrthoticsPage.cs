@@ -102,7 +102,7 @@ namespace NewProject
                 // Prefills a number saved by an earlier successful send.
                 if (GlobalItems.PhoneNumber != null)
                 {
-                    phoneEntry.Text = GlobalItems.PhoneNumber.ToString();
+                    phoneEntry.Text = GlobalItems.PhoneNumber;
                 }
 
 
@@ -143,7 +143,7 @@ namespace NewProject
                         var phoneNumber = phoneEntry.Text;
                         // Saved before the email opens, so the entry is prefilled next time even
                         // if the user doesn't send the email.
-                        GlobalItems.PhoneNumber = phoneEntry.Text.ToString();
+                        GlobalItems.PhoneNumber = phoneNumber;
                         // A null user name is concatenated as an empty string, so the body then
                         // shows "Name: " with nothing after it.
                         var name = GlobalItems.UserName;

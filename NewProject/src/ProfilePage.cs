@@ -60,7 +60,7 @@ namespace NewProject
 
             var loadingLabel = new Label
             {
-                Text = $"Don't Leave This Page While Loading.",
+                Text = "Don't Leave This Page While Loading.",
                 HorizontalTextAlignment = TextAlignment.Center,
                 HorizontalOptions = LayoutOptions.Center,
                 TextColor = primaryColor

@@ -147,8 +147,6 @@ namespace NewProject
             // user.
             smsRefer.Clicked += (sender, e) =>
             {
-                var name = GlobalItems.UserName;
-
                 var smsMessenger = CrossMessaging.Current.SmsMessenger;
 
                 if (smsMessenger.CanSendSms)
@@ -208,7 +206,6 @@ namespace NewProject
                 }
                 else
                 {
-                    var name = GlobalItems.UserName;
                     var email = emailEntry.Text;
 
                     var emailMessenger = CrossMessaging.Current.EmailMessenger;
@@ -223,8 +220,7 @@ namespace NewProject
                         builder.Body(
                             "Dealing with annoying pain?\nMidanor might just have your solution! \n\nCheck Out Midanor and make sure to let them know I sent you! \n\nWebsite: www.midanor.example \nTelephone: 01632960000 \nEmail: info@midanor.example");
 
-                        var email1 = builder.Build();
-                        emailMessenger.SendEmail(email1);
+                        emailMessenger.SendEmail(builder.Build());
                     }
 
                     // Restores the e-mail button after a send attempt; the typed address stays in
