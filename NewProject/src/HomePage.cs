@@ -40,14 +40,10 @@ namespace NewProject
             // This runs each time the page appears, but no label on this page is rebound, so the
             // result reaches the screen only through a page built later.
             DependencyService.Get<IFindMessage>().Search();
-            #region Application Resources
-            #endregion
         }
 
         public HomePage()
         {
-            #region Application Resources
-            #endregion
 
             // The banner is sized to the full device width, read once at construction.
             double screenWidth = Plugin.XamJam.Screen.CrossScreen.Current.Size.Width;

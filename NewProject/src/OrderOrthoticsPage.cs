@@ -28,8 +28,6 @@ namespace NewProject
 
         protected override void OnAppearing()
         {
-            #region Application Resources
-            #endregion
             // Runs on every appearance, after the constructor has already filled the phone entry
             // from GlobalItems.
             DependencyService.Get<IFindUserData>().DataSearch();
@@ -37,8 +35,6 @@ namespace NewProject
 
         public OrderOrthoticsPage()
         {
-            #region Application Resources
-            #endregion
 
             // Banner width matches the device width, read once at construction.
             double screenWidth = Plugin.XamJam.Screen.CrossScreen.Current.Size.Width;
