@@ -143,15 +143,15 @@ namespace NewProject
                         // A null user name is concatenated as an empty string, so the body then
                         // shows "Name: " with nothing after it.
                         var name = GlobalItems.UserName;
-                        var email = Plugin.Messaging.CrossMessaging.Current.EmailMessenger;
-                        var emailBuilder = new Plugin.Messaging.EmailMessageBuilder()
+                        var emailMessenger = Plugin.Messaging.CrossMessaging.Current.EmailMessenger;
+                        var emailMessage = new Plugin.Messaging.EmailMessageBuilder()
                         .To("info@clinic.example")
                         .Subject("New Orthotics Request")
                         .Body("Hi Midanor!\nI would like to order some new orthotics. Please get in contact with me using my details below. \n\n Details: \n Name: " + name + "\n Phone: " + phoneNumber)
                         .Build();
                         // Only hands the prepared message to the device mail app; the user still
                         // has to send it.
-                        email.SendEmail(emailBuilder);
+                        emailMessenger.SendEmail(emailMessage);
 
                     }
                 };
