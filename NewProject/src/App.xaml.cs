@@ -43,8 +43,8 @@ namespace NewProject
 
             // iOS takes the font name, Android the asset file plus font name, and other platforms
             // a path under Assets.
-            Resources.Add("normalText", Device.RuntimePlatform == "iOS" ? "Oswald-Regular" : Device.RuntimePlatform == "Android" ? "Oswald-Regular.ttf#Oswald-Regular" : "Assets/Oswald-Regular.ttf#Oswald");
-            Resources.Add("boldText", Device.RuntimePlatform == "iOS" ? "Oswald-Bold" : Device.RuntimePlatform == "Android" ? "Oswald-Bold.ttf#Oswald-Bold" : "Assets/Oswald-Bold.ttf#Oswald");
+            Resources.Add("normalText", Device.RuntimePlatform == Device.iOS ? "Oswald-Regular" : Device.RuntimePlatform == Device.Android ? "Oswald-Regular.ttf#Oswald-Regular" : "Assets/Oswald-Regular.ttf#Oswald");
+            Resources.Add("boldText", Device.RuntimePlatform == Device.iOS ? "Oswald-Bold" : Device.RuntimePlatform == Device.Android ? "Oswald-Bold.ttf#Oswald-Bold" : "Assets/Oswald-Bold.ttf#Oswald");
 
             // Properties persists between launches; a first launch defaults to the light theme.
             if (!Properties.ContainsKey("theme"))
